@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RandomBird : MonoBehaviour
 {
-	void Main()
+	void Start()
     {
         // Range excludes 5, so the bird stays active only on 1, one chance in five.
         if (Random.Range(0, 5) != 1)
