@@ -43,12 +43,13 @@ public static class Example
     /// <summary>A tap at the screen's centre.</summary>
     public static void Tap() => Tap(new Vector3(Screen.width / 2f, Screen.height / 2f));
 
-    /// <summary>Press, then release a frame later.</summary>
+    /// <summary>Press, then release a frame later; one more frame starts a scene that the tap loads.</summary>
     public static void Tap(Vector3 position)
     {
         HostLoop.Press(position);
         HostLoop.Frame();
         HostLoop.Release();
+        HostLoop.Frame();
         HostLoop.Frame();
     }
 

@@ -41,16 +41,16 @@ static class Game
         HostLoop.Frame();
     }
 
-    /// <summary>Taps every 26 frames, as "tap" then "wait 0.4" do, until the condition holds.</summary>
+    /// <summary>Taps every 27 frames, as "tap" then "wait 0.4" do, until the condition holds.</summary>
     public static bool Fly(Func<bool> condition, float seconds)
     {
         for (int frame = 0; frame < seconds * 60; frame++)
         {
             if (condition())
                 return true;
-            if (frame % 26 == 0)
+            if (frame % 27 == 0)
                 HostLoop.Press(new Vector3(540, 960));
-            else if (frame % 26 == 1)
+            else if (frame % 27 == 1)
                 HostLoop.Release();
             HostLoop.Frame();
         }
@@ -60,8 +60,7 @@ static class Game
     /// <summary>Starts the run and taps fast until the player has left the ring.</summary>
     public static void ClimbOut()
     {
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < 20 && !StateManager.MainInstance.isDead; i++)
             Example.Tap();
-        Example.Wait(0.2f);
     }
 }

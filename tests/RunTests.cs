@@ -135,7 +135,6 @@ public class RunTests
         Game.ClimbOut();
         Example.Wait(3.5f);
         Assert.True(Example.Tap("RestartButton"));
-        HostLoop.Frame();
         Assert.Equal("MainScene", Application.loadedLevelName);
         Assert.True(FadeScript.disabled);
         Assert.True(State.isPaused && !State.isDead);
