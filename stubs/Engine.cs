@@ -151,13 +151,8 @@ namespace UnityEngine
         public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
-        public T GetComponentInParent<T>() where T : Component
-        {
-            for (var t = transform; t != null; t = t.parent)
-                if (t.GetComponent<T>() != null)
-                    return t.GetComponent<T>();
-            return null;
-        }
+        public T GetComponentInParent<T>() where T : Component =>
+            GetComponent<T>() ?? transform.parent?.GetComponentInParent<T>();
 
         public T GetComponentInChildren<T>() where T : Component =>
             GetComponent<T>() ?? transform.children.Select(t => t.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);

@@ -140,8 +140,9 @@ namespace UnityEngine
         static Vector3[] Corners(Transform t)
         {
             Vector3 p = t.position, s = t.lossyScale;
+            float angle = t.eulerAngles.z;
             return new[] { (-1, -1), (1, -1), (-1, 1), (1, 1) }
-                .Select(k => p + Transform.Turn(new Vector3(k.Item1 * s.x / 2, k.Item2 * s.y / 2), t.eulerAngles.z))
+                .Select(k => p + Transform.Turn(new Vector3(k.Item1 * s.x / 2, k.Item2 * s.y / 2), angle))
                 .ToArray();
         }
 
