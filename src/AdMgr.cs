@@ -24,7 +24,7 @@ public class AdMgr : MonoBehaviour
         if (Advertisement.isReady() && !firstRun)
         {
             Advertisement.Show();
-            firstRun = false;
+            firstRun = true;
         }
 	}
 

@@ -29,6 +29,9 @@ public class FadeScript : MonoBehaviour {
         GUI.color = c;
         if(!_active)
             return;
+        // OnGUI runs once for each GUI event; the fade steps on the repaint alone, once a frame.
+        if(Event.current.type != EventType.Repaint)
+            return;
         if(fadeIn && color.a > 0)
             color.a -= 1.7f * Time.deltaTime;
         else if(!fadeIn && color.a < 1)

@@ -285,6 +285,15 @@ namespace UnityEngine
     public enum ScaleMode { StretchToFill }
 
     /// <summary>Immediate-mode GUI: there is no renderer, so nothing is drawn.</summary>
+    public enum EventType { Repaint }
+
+    /// <summary>The host sends OnGUI once a frame, as the repaint event.</summary>
+    public class Event
+    {
+        public static Event current = new Event();
+        public EventType type => EventType.Repaint;
+    }
+
     public static class GUI
     {
         public static Color color = new Color(1, 1, 1);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using GooglePlayGames;
 using UnityEngine;
 
@@ -37,6 +38,7 @@ static class Game
     {
         PlayGamesPlatform.Activate().SignOut();
         FadeScript.disabled = false;
+        typeof(AdMgr).GetField("firstRun", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         Example.Launch(scene);
         HostLoop.Frame();
     }

@@ -92,10 +92,14 @@ public class MenuTests
     }
 
     [Fact]
-    public void AdIsShownWhenTheMenuStarts()
+    public void AdIsShownWhenTheMenuFirstStarts()
     {
         Game.Launch("MenuScene");
         Assert.Contains("Unity Ads: an ad was shown", Game.Output);
+        int seen = Game.Output.Length;
+        Example.Launch("MenuScene");
+        HostLoop.Frame();
+        Assert.DoesNotContain("ad was shown", Game.Output.Substring(seen));
     }
 
     [Fact]
