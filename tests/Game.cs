@@ -43,6 +43,15 @@ static class Game
         HostLoop.Frame();
     }
 
+    /// <summary>Loads the scene again in the same run of the game; returns what that printed.</summary>
+    public static string Reload(string scene)
+    {
+        int seen = Output.Length;
+        Example.Launch(scene);
+        HostLoop.Frame();
+        return Output.Substring(seen);
+    }
+
     /// <summary>Taps every 27 frames, as "tap" then "wait 0.4" do, until the condition holds.</summary>
     public static bool Fly(Func<bool> condition, float seconds)
     {

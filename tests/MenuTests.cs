@@ -82,13 +82,8 @@ public class MenuTests
 
         PlayerPrefs.DeleteAll();
         PlayGamesPlatform.Activate().Authenticate(success => { });
-        Example.Launch("MenuScene");
-        HostLoop.Frame();
-        Assert.Contains("achievement YOUR_ACHIEVEMENT_ID reported", Game.Output);
-        int seen = Game.Output.Length;
-        Example.Launch("MenuScene");
-        HostLoop.Frame();
-        Assert.DoesNotContain("YOUR_ACHIEVEMENT_ID reported", Game.Output.Substring(seen));
+        Assert.Contains("achievement YOUR_ACHIEVEMENT_ID reported", Game.Reload("MenuScene"));
+        Assert.DoesNotContain("YOUR_ACHIEVEMENT_ID reported", Game.Reload("MenuScene"));
     }
 
     [Fact]
@@ -96,10 +91,7 @@ public class MenuTests
     {
         Game.Launch("MenuScene");
         Assert.Contains("Unity Ads: an ad was shown", Game.Output);
-        int seen = Game.Output.Length;
-        Example.Launch("MenuScene");
-        HostLoop.Frame();
-        Assert.DoesNotContain("ad was shown", Game.Output.Substring(seen));
+        Assert.DoesNotContain("ad was shown", Game.Reload("MenuScene"));
     }
 
     [Fact]
