@@ -17,7 +17,7 @@ public class AdMgr : MonoBehaviour
         if (!Advertisement.isInitialized)
         {
             // Ads run in test mode only in debug builds.
-            Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID", Debug.isDebugBuild ? true : false);
+            Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID", Debug.isDebugBuild);
             Advertisement.allowPrecache = true;
         }
 

@@ -18,7 +18,7 @@ public class ObstacleController : MonoBehaviour
     private float degAngle
     {
         // The angle is stored in radians and read back in degrees for rotation.
-        get { return 57.29578f * angle; } // 360/(2*pi)
+        get { return Mathf.Rad2Deg * angle; }
     }
     float minPartSize;
     float maxPartSize;

@@ -15,7 +15,7 @@ public class PlayerMovement : MonoBehaviour
     {
         get
         {
-            return (float)(System.Math.PI / 180.0f) * angle;
+            return Mathf.Deg2Rad * angle;
         }
     }
 

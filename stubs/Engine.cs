@@ -41,6 +41,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Deg2Rad = (float)(System.Math.PI / 180);
+        public const float Rad2Deg = (float)(180 / System.Math.PI);
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static float Cos(float f) => (float)System.Math.Cos(f);
         public static float Sin(float f) => (float)System.Math.Sin(f);
