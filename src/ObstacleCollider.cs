@@ -30,7 +30,7 @@ public class ObstacleCollider : MonoBehaviour
         StateManager.MainInstance.Death();
     }
 
-    System.Collections.IEnumerator RecalcSize()
+    IEnumerator RecalcSize()
     {
         // The gap is reshaped 0.3 s after the point, not immediately.
         yield return new WaitForSeconds(timeBeforeResize);

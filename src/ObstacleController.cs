@@ -136,7 +136,7 @@ public class ObstacleController : MonoBehaviour
         SetPosition(bigc, smlc, degAngle);
     }
 
-    System.Collections.IEnumerator SetSizeSmooth(float h, GameObject part, System.Action<float> setfunc)
+    IEnumerator SetSizeSmooth(float h, GameObject part, System.Action<float> setfunc)
     {
         float velocity = 1;
         // This runs a fixed 15 frames, so the final size may stop short of h.
@@ -147,12 +147,12 @@ public class ObstacleController : MonoBehaviour
         }
     }
 
-    System.Collections.IEnumerator SetTopSizeSmooth(float h)
+    IEnumerator SetTopSizeSmooth(float h)
     {
         return SetSizeSmooth(h, topPart, SetTopPartSize);
     }
 
-    System.Collections.IEnumerator SetBottomSizeSmooth(float h)
+    IEnumerator SetBottomSizeSmooth(float h)
     {
         return SetSizeSmooth(h, bottomPart, SetBottomPartSize);
     }

@@ -23,7 +23,7 @@ public class PlayButton : MonoBehaviour
         }
     }
 
-    System.Collections.IEnumerator LoadMainLevel()
+    IEnumerator LoadMainLevel()
     {
         yield return new WaitForFixedUpdate();
         FadeScript _fade = fade.GetComponent<FadeScript>();
