@@ -61,7 +61,7 @@ public class PlayerMovement : MonoBehaviour
         // The arguments are fixed, so step is always about 1.235. One FlyUp adds about 0.1235 per
         // frame, about 0.865 over 7 frames.
         float step = Mathf.SmoothStep(1f, 1.3f, 0.7f);
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < flyupHeight; i++)
         {
             height += step * 0.1f;
             yield return null;
