@@ -110,9 +110,9 @@ public class ObstacleController : MonoBehaviour
         transform.localScale += new Vector3(0, h - transform.localScale.y);
     }
 
-    void SetWidth(float h)
+    void SetWidth(float w)
     {
-        transform.localScale += new Vector3(h - transform.localScale.x, 0);
+        transform.localScale += new Vector3(w - transform.localScale.x, 0);
     }
 
     void SetPosition(Vector3 bigCircle, Vector3 smallCircle, float degAngle)
