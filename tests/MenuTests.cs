@@ -2,7 +2,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The menu's jobs, through the example's MenuScene.</summary>
+/// <summary>What the menu does, through the example's MenuScene.</summary>
 public class MenuTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on: the score's first lap and best score, the scoreboard's colours and thresholds.</summary>
+/// <summary>The rules a run rests on: the score's first lap and best score, the scoreboard's colours and thresholds.</summary>
 public class RuleTests
 {
     [Fact]

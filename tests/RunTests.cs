@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>A run's jobs, through the example's MainScene.</summary>
+/// <summary>What a run does, through the example's MainScene.</summary>
 public class RunTests
 {
     static StateManager State => StateManager.MainInstance;
