@@ -8,8 +8,8 @@ public class ObstacleController : MonoBehaviour
 
     public static uint defaultObstaclesCount = 6;
 
-    Vector3 bigc;
-    Vector3 smlc;
+    Vector3 bigCircleSize;
+    Vector3 smallCircleSize;
 
     GameObject topPart;
     GameObject bottomPart;
@@ -120,8 +120,8 @@ public class ObstacleController : MonoBehaviour
         // r is the ring's thickness. The obstacle spans it, centred at bigRadius - r/2. For
         // example, diameters 10 and 4 give r = 3, centred at 3.5.
         float r = bigCircle.x / 2.0f - smallCircle.x / 2.0f;
-        bigc = bigCircle;
-        smlc = smallCircle;
+        bigCircleSize = bigCircle;
+        smallCircleSize = smallCircle;
 
         angle = Mathf.Deg2Rad * degAngle;
 
@@ -133,7 +133,7 @@ public class ObstacleController : MonoBehaviour
 
     void SetRotation(float degAngle)
     {
-        SetPosition(bigc, smlc, degAngle);
+        SetPosition(bigCircleSize, smallCircleSize, degAngle);
     }
 
     IEnumerator SetSizeSmooth(float h, GameObject part, System.Action<float> setfunc)
