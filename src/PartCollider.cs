@@ -3,13 +3,13 @@ using UnityEngine;
 public class PartCollider : MonoBehaviour
 {
     ObstacleController controller;
-    ObstacleCollider collider;
+    ObstacleCollider obstacleCollider;
 
     // Use this for initialization
     void Start()
     {
         controller = GetComponentInParent<ObstacleController>();
-        collider = controller.GetComponentInChildren<ObstacleCollider>();
+        obstacleCollider = controller.GetComponentInChildren<ObstacleCollider>();
     }
 
     /// <summary>
@@ -17,6 +17,6 @@ public class PartCollider : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider col)
     {
-        collider.OnPartCollide();
+        obstacleCollider.OnPartCollide();
     }
 }
