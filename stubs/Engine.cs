@@ -285,7 +285,6 @@ namespace UnityEngine
     public class GUIStyle { }
     public enum ScaleMode { StretchToFill }
 
-    /// <summary>Immediate-mode GUI: there is no renderer, so nothing is drawn.</summary>
     public enum EventType { Repaint }
 
     /// <summary>The host sends OnGUI once a frame, as the repaint event.</summary>
@@ -295,6 +294,7 @@ namespace UnityEngine
         public EventType type => EventType.Repaint;
     }
 
+    /// <summary>Immediate-mode GUI: there is no renderer, so nothing is drawn.</summary>
     public static class GUI
     {
         public static Color color = new Color(1, 1, 1);
