@@ -39,8 +39,7 @@ static class Game
         PlayGamesPlatform.Activate().SignOut();
         FadeScript.disabled = false;
         typeof(AdMgr).GetField("firstRun", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        Example.Launch(scene);
-        HostLoop.Frame();
+        Reload(scene);
     }
 
     /// <summary>Loads the scene again in the same run of the game; returns what that printed.</summary>
